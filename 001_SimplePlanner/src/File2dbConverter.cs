@@ -67,7 +67,7 @@ namespace SimplePlanner
         public void convert(string input, string output)
         {
             string inputHtml = input;
-            Services.PlannerService.ProcessSchduleWebpageFile(input, output);
+            Logic.PlannerService.ProcessSchduleWebpageFile(input, output);
         }
     }
 }

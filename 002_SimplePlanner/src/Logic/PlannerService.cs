@@ -11,7 +11,7 @@ using SimplePlanner.Entity;
 namespace SimplePlanner.Logic
 {
     using SimplePlanner.Properties;
-    class PlannerService
+    public class PlannerService
     {
         static string USER_AGENT = Resources.USER_AGENT;
         static string TEXT_HTML_UTF8 = Resources.TEXT_HTML_UTF8;
@@ -58,7 +58,7 @@ namespace SimplePlanner.Logic
                 ProcessSchduleWebpageFile( file, savepath );
         }
 
-        static void ProcessSchduleWebpageFile(string filepath, string savepath)
+        public static void ProcessSchduleWebpageFile(string filepath, string savepath)
         {
             string majorcode = getFileName(filepath);
             string schoolmajor = File.ReadAllText(filepath);
