@@ -60,6 +60,7 @@ namespace SimplePlanner.Logic
 
         public static void ProcessSchduleWebpageFile(string filepath, string savepath)
         {
+            Directory.CreateDirectory(savepath);
             string majorcode = getFileName(filepath);
             string schoolmajor = File.ReadAllText(filepath);
             string[] subjects = getSubjectsHtmlFromHtml(schoolmajor);
