@@ -323,6 +323,7 @@ namespace SimplePlanner.Logic
         {
             HttpWebRequest postRequest = (HttpWebRequest)WebRequest.Create(scheduleUri);
             postRequest.Method = "POST";
+            postRequest.ContentType = URL_ENCODED;
             AttachPostData(postRequest, postData);
 
             string webpageContent = getHtmlFromHttpWebRequest(postRequest);
