@@ -51,7 +51,7 @@ namespace ScheduleServer
                 while (listener.IsListening)
                 {
                     try { answer(listener.GetContext()); }
-                    catch (HttpListenerException) { }
+                    catch (Exception) when (!listener.IsListening) { }
                 }
             });
             thread.IsBackground = true;
