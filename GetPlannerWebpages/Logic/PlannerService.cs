@@ -250,26 +250,25 @@ namespace SimplePlanner.Logic
         /// </summary>
         static void outputSubject( Subject sub, string outputPath )
         {
-            string path = outputPath;
             string str = "";
-            if (File.Exists(path))
+            if (File.Exists(outputPath))
             {
-                StreamReader reader = new StreamReader(path);
+                StreamReader reader = new StreamReader(outputPath);
                 str = reader.ReadToEnd();
                 reader.Close();
             }
-            StreamWriter f = new StreamWriter(path, true);
+            StreamWriter f = new StreamWriter(outputPath, true);
             foreach (Index index in sub.indexes)
             {
-                if ((str.IndexOf(index.code) != -1))
+                if (str.IndexOf(index.code) != -1)
                 {
                     continue;
                 }
-                f.WriteLine((index.code + (" " + index.periods.Count)));
+                f.WriteLine(index.code + " " + index.periods.Count);
                 foreach (Period period in index.periods)
                 {
-                    f.WriteLine((((((((((period.week + " " + period.day) + " " + period.startTime.hour) 
-                        + " " + period.startTime.minute) + " " + period.endTime.hour) + " " + period.endTime.minute))))));
+                    f.WriteLine(period.week + " " + period.day + " " + period.startTime.hour
+                        + " " + period.startTime.minute + " " + period.endTime.hour + " " + period.endTime.minute);
                 }
             }
             f.Close();
@@ -348,15 +347,15 @@ namespace SimplePlanner.Logic
         {
             StringBuilder sb = new StringBuilder();
 
-            // Despite its name, the flag is true after the first field, so "&" goes between fields
-            // but not before the first.
-            bool first = false;
+            // The flag is true after the first field, so "&" goes between fields but not before
+            // the first.
+            bool afterFirst = false;
             foreach (var item in fields)
             {
-                if (first)
+                if (afterFirst)
                     sb.Append("&");
                 else
-                    first = true;
+                    afterFirst = true;
 
                 sb.Append(UrlEncode(item.Key))
                     .Append("=")
@@ -401,23 +400,16 @@ namespace SimplePlanner.Logic
 
         static string getHtmlFromUri(Uri uri)
         {
-            string html;
-
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(uri);
 
-            html = getHtmlFromHttpWebRequest(request);
-            return html;
+            return getHtmlFromHttpWebRequest(request);
         }
 
         static List<KeyValuePair<string, string>> getMajorsFromWebpage(String loadSchedulePage)
         {
-            List<KeyValuePair<string, string>> list = new List<KeyValuePair<string, string>>();
-
-            Regex regex = null;
-
             // Isolating the r_course_yr list first keeps options from other selects on the page
             // out of the results.
-            regex = new Regex( @"<SELECT NAME=""r_course_yr"".*?</select>" ,
+            Regex regex = new Regex( @"<SELECT NAME=""r_course_yr"".*?</select>" ,
                 RegexOptions.Singleline | RegexOptions.IgnoreCase);
 
             string html = singleRegexMatch(loadSchedulePage, regex);
@@ -459,7 +451,7 @@ namespace SimplePlanner.Logic
             // This regex has no capture groups, so Groups.Count is always 1, even on a failed
             // match. A missing select list therefore gives an empty string and no majors.
             if (match.Groups.Count == 1)
-                return match.Groups[0].Value.ToString();
+                return match.Groups[0].Value;
 
             else return String.Empty;
         }
