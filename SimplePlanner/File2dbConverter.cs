@@ -35,30 +35,29 @@ namespace SimplePlanner
 
         void outputSubject(Entity.Subject sub, string outputPath)
         {
-            string output = outputPath;
             StreamReader reader;
             string str = "";
             StreamWriter writer;
             //read
-            if (File.Exists(output))
+            if (File.Exists(outputPath))
             {
-                reader = new StreamReader(output);
+                reader = new StreamReader(outputPath);
                 str = reader.ReadToEnd();
                 reader.Close();
             }
 
-            writer = new StreamWriter(output, true);
-            foreach (Entity.Index i in sub.indexes)
+            writer = new StreamWriter(outputPath, true);
+            foreach (Entity.Index index in sub.indexes)
             {
                 // Substring match against the whole existing file, so an index whose code appears
                 // anywhere in it (even inside another code or a period line) is skipped. Only
                 // codes already on disk are checked; duplicates within this subject are all
                 // written.
-                if (str.IndexOf(i.code) != -1) continue;
-                writer.WriteLine(i.code + " " + i.periods.Count);
-                foreach (var j in i.periods)
+                if (str.IndexOf(index.code) != -1) continue;
+                writer.WriteLine(index.code + " " + index.periods.Count);
+                foreach (var period in index.periods)
                 {
-                    writer.WriteLine(j.week + " " + j.day + " " + j.startTime.hour + " " + j.startTime.minute + " " + j.endTime.hour + " " + j.endTime.minute);
+                    writer.WriteLine(period.week + " " + period.day + " " + period.startTime.hour + " " + period.startTime.minute + " " + period.endTime.hour + " " + period.endTime.minute);
                 }
             }
             writer.Close();
@@ -66,7 +65,6 @@ namespace SimplePlanner
 
         public void convert(string input, string output)
         {
-            string inputHtml = input;
             Logic.PlannerService.ProcessSchduleWebpageFile(input, output);
         }
     }
