@@ -14,10 +14,10 @@ namespace SimplePlanner.Entity
         public int hour, minute;
 
         public DayTime() { }
-        public DayTime(int a, int b)
+        public DayTime(int _hour, int _minute)
         {
-            hour = a;
-            minute = b;
+            hour = _hour;
+            minute = _minute;
         }
 
         /// <summary>

@@ -22,12 +22,12 @@ namespace SimplePlanner.Entity
         /// Day and week are stored unchecked; overlap treats any week other than 1 or 2 as every
         /// week.
         /// </summary>
-        public Period(DayTime a, DayTime b, int d, int w=0)
+        public Period(DayTime _startTime, DayTime _endTime, int _day, int _week=0)
         {
-            startTime = a;
-            endTime = b;
-            week = w;
-            day = d;
+            startTime = _startTime;
+            endTime = _endTime;
+            week = _week;
+            day = _day;
         }
 
         /// <summary>
